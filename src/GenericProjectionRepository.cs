@@ -79,7 +79,7 @@ public class GenericProjectionRepository<T>
         return projection.ToProjection();
     }
 
-    public async Task<T> Find(Guid id)
+    public async Task<T?> Find(Guid id)
     {
         using IAsyncDocumentSession session = _sessionProvider.OpenSession();
 

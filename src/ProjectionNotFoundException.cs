@@ -6,8 +6,11 @@ using Lantenix.Common.ExtensionMethods;
 
 namespace Lantenix.Common.Projections.RavenDb;
 
-public class ProjectionNotFoundException<T, TId>(TId id)
-    : Exception($"{typeof(T).GetFriendlyName()} with id {id} could not be found")
+public partial class ProjectionNotFoundException<T, TId> : Exception
 where T : IProjection<T, TId>
 {
+    public ProjectionNotFoundException(TId id)
+        : base($"{typeof(T).GetFriendlyName()} with id {id} could not be found")
+    {
+    }
 }
