@@ -187,7 +187,7 @@ public class GenericProjectionRepository<T>
 
             // Passing the ETag as the expected change vector makes RavenDB reject the save with a
             // ConcurrencyException if the document changed after it was loaded.
-            await session.StoreAsync(queryModel, queryModel.ETag, queryModel.Id).ReturnOnAnyThread();
+            await session.StoreAsync(queryModel, etag, $"{typeof(T)}/{id}").ReturnOnAnyThread();
 
             if (expiration.HasValue)
             {

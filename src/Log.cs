@@ -26,7 +26,7 @@ public class Log : IProjection<Log, Guid>
         Level = level;
     }
 
-    public Guid Id { get; }
+    public Guid Id { get; } = Guid.NewGuid();
 
     /// <summary>
     /// Returns the same instance, so any ETag supplied after a load is dropped and ETag stays
