@@ -22,7 +22,10 @@ public class TrackingPageLoader<T> : IPageLoader<T>
     public IReadOnlyList<T> Load(int pageNumber, int pageSize)
     {
         using var session = _sessionProvider.OpenSession();
-        var page = _filter.Map(session.Query<T>()).Skip(pageNumber * pageSize).Take(pageSize).ToList();
-        return [.. page.Select(item => item.WithETag(new(session.Advanced.GetChangeVectorFor(item!))))];
+        return [.. _filter.Map(session.Query<T>())
+            .Skip(pageNumber * pageSize)
+            .Take(pageSize)
+            .AsEnumerable()
+            .Select(item => item.WithETag(new(session.Advanced.GetChangeVectorFor(item!))))];
     }
 }
