@@ -25,7 +25,7 @@ public class GenericProjectionRepository<T>
     /// </summary>
     private const int _pageSize = 120;
     private readonly IRavenSessionProvider _sessionProvider;
-    private readonly AdvancedOptions<T> _advancedOptionsOptions;
+    private readonly AdvancedOptions<T> _advancedOptions;
     private readonly ILog _log;
 
     protected GenericProjectionRepository(IRavenSessionProvider sessionProvider,
@@ -35,7 +35,7 @@ public class GenericProjectionRepository<T>
         _sessionProvider = sessionProvider;
         // With no options supplied, the store falls back to the projection's own Id and ETag and
         // sets no expiry.
-        _advancedOptionsOptions = advancedOptions ?? AdvancedOptions<T>.Empty;
+        _advancedOptions = advancedOptions ?? AdvancedOptions<T>.Empty;
         _log = log.For(this);
     }
 
@@ -177,9 +177,9 @@ public class GenericProjectionRepository<T>
             using IAsyncDocumentSession session = _sessionProvider.OpenSession();
 
             var queryModel = moldingModel.FromProjection();
-            var etag = _advancedOptionsOptions.ETag(moldingModel);
-            var id = _advancedOptionsOptions.Id(moldingModel);
-            var expiration = _advancedOptionsOptions.Expiration(moldingModel);
+            var etag = _advancedOptions.ETag(moldingModel);
+            var id = _advancedOptions.Id(moldingModel);
+            var expiration = _advancedOptions.Expiration(moldingModel);
 
             _log.This(() => $"Storing a projection {queryModel} with {JsonConvert.SerializeObject(new { id, etag, expiration })}")
                 .Trace()
