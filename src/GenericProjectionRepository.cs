@@ -39,7 +39,7 @@ public class GenericProjectionRepository<T>
         _log = log.For(this);
     }
 
-    public async Task Add(T moldingModel) => await Store(moldingModel);
+    public async Task Add(T projection) => await Store(projection);
 
     public async Task<IReadOnlyCollection<T>> All()
     {
@@ -118,7 +118,7 @@ public class GenericProjectionRepository<T>
         await session.SaveChangesAsync().ReturnOnAnyThread();
     }
 
-    public async Task Update(T moldingModel) => await Store(moldingModel);
+    public async Task Update(T projection) => await Store(projection);
 
     protected async Task<IReadOnlyCollection<T>> Query(Expression<Func<QueryModel<T>, bool>> predicate)
     {
@@ -170,16 +170,16 @@ public class GenericProjectionRepository<T>
         (await CreatePagedList(new NoFilter<QueryModel<T>>()).ReturnOnAnyThread())
         .ToArray();
 
-    private async Task Store(T moldingModel)
+    private async Task Store(T projection)
     {
         try
         {
             using IAsyncDocumentSession session = _sessionProvider.OpenSession();
 
-            var queryModel = moldingModel.FromProjection();
-            var etag = _advancedOptions.ETag(moldingModel);
-            var id = _advancedOptions.Id(moldingModel);
-            var expiration = _advancedOptions.Expiration(moldingModel);
+            var queryModel = projection.FromProjection();
+            var etag = _advancedOptions.ETag(projection);
+            var id = _advancedOptions.Id(projection);
+            var expiration = _advancedOptions.Expiration(projection);
 
             _log.This(() => $"Storing a projection {queryModel} with {JsonConvert.SerializeObject(new { id, etag, expiration })}")
                 .Trace()
